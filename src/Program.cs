@@ -31,7 +31,7 @@ namespace NetCoreApp
                     var hasValidFileContent = true;
 
                     //Format: int, int
-                    var r = new Regex(@"\d+\,\d+");
+                    var r = new Regex(@"^\d+\,\d+$");
                     
                     //Ensure file has valid content according to assumed format
                     foreach (var line in lines)
@@ -46,9 +46,11 @@ namespace NetCoreApp
                     {
                         //Take file and output/normalize.
                         var avgsPerAge = 
-                            lines.ToDictionary(
-                                    (s => Convert.ToInt32(s.Split(',')[0])),
-                                    (s => Convert.ToInt32(s.Split(',')[1])))
+                            lines.Select(s => new
+                                {
+                                    Key = Convert.ToInt32(s.Split(',')[0]),
+                                    Value = Convert.ToInt32(s.Split(',')[1])
+                                })
                                 .GroupBy(a => a.Value)
                                 .Select(a => new { age = a.Key, Total = a.Count() })
                                 .AsEnumerable()
@@ -61,6 +63,8 @@ namespace NetCoreApp
                         {
                             Console.WriteLine(result.Item1.ToString() + "," + result.Item2.ToString());
                         }
+
+                        Console.WriteLine("Success! Thank you for your time! Press any key to exit.");
                     }
                     else
                     {
@@ -72,7 +76,6 @@ namespace NetCoreApp
                     Console.WriteLine("Error: Please enter a valid file path.");
                 }
                 
-                Console.WriteLine("Success! Thank you for your time! Press any key to exit.");
                 Console.ReadKey();
             }
             catch (Exception e)

@@ -40,6 +40,11 @@ namespace NetCoreApp.Tests
 
             // lines[0] is the prompt; the key wait's error on redirected input follows the success line.
             Assert.Equal(new[] { "30,2", "40,1", Success }, lines[1..4]);
+
+            // Lines that share an id are each counted.
+            lines = Run(WriteFile("1,30", "1,40", "2,30"));
+
+            Assert.Equal(new[] { "30,2", "40,1", Success }, lines[1..4]);
         }
 
         [Theory]
