@@ -45,7 +45,7 @@ namespace NetCoreApp
                     if (hasValidFileContent)
                     {
                         //Take file and output/normalize.
-                        var avgsPerAge = 
+                        var countsPerAge = 
                             lines.Select(s => new
                                 {
                                     Key = Convert.ToInt32(s.Split(',')[0]),
@@ -59,7 +59,7 @@ namespace NetCoreApp
 
                         // Groups come out in the order each second number first appears; "1,30",
                         // "2,40", "3,30" prints "30,2" then "40,1".
-                        foreach (var result in avgsPerAge)
+                        foreach (var result in countsPerAge)
                         {
                             Console.WriteLine(result.Item1.ToString() + "," + result.Item2.ToString());
                         }
