@@ -53,7 +53,6 @@ namespace NetCoreApp
                                 })
                                 .GroupBy(a => a.Value)
                                 .Select(a => new { age = a.Key, Total = a.Count() })
-                                .AsEnumerable()
                                 .Select(c => new Tuple<int, int>(c.age, c.Total))
                                 .ToList();
 
